@@ -1,0 +1,201 @@
+using System;
+using FtpTransferCore.ClientSettings;
+
+namespace TransferProfiles
+{
+    [Serializable]
+    public class QuickConnectProfile : ITransferProfile
+    {
+        #region Fields
+
+        private string profileGuid;
+        private string name;
+        private IClientSettings leftFileManagerSettings;
+        private IClientSettings rightFileManagerSettings;
+        private DateTime lastConnectedDateTime;
+
+        #endregion Fields
+
+        #region ITransferProfile Properties
+
+        public string ProfileGuid
+        {
+            get
+            {
+                return this.profileGuid;
+            }
+
+            private set
+            {
+                this.profileGuid = value;
+            }
+        }
+
+        public string Name
+        {
+            get
+            {
+                return this.name;
+            }
+
+            set
+            {
+                this.name = value;
+            }
+        }
+
+        public IClientSettings LeftFileManagerSettings
+        {
+            get
+            {
+                return this.leftFileManagerSettings;
+            }
+
+            set
+            {
+                this.leftFileManagerSettings = value;
+            }
+        }
+
+        public IClientSettings RightFileManagerSettings
+        {
+            get
+            {
+                return this.rightFileManagerSettings;
+            }
+
+            set
+            {
+                this.rightFileManagerSettings = value;
+            }
+        }
+
+        public DateTime LastConnectedDateTime
+        {
+            get
+            {
+                return this.lastConnectedDateTime;
+            }
+
+            set
+            {
+                this.lastConnectedDateTime = value;
+            }
+        }
+
+        #endregion ITransferProfile Properties
+
+        #region Constructors
+
+        public QuickConnectProfile(
+            string profileName,
+            IClientSettings leftClientSettings,
+            IClientSettings rightClientSettings)
+        {
+            ProfileGuid = CreateGuid();
+            Name = profileName;
+            LeftFileManagerSettings = leftClientSettings;
+            RightFileManagerSettings = rightClientSettings;
+        }
+
+        private static string CreateGuid()
+        {
+            return Guid.NewGuid().ToString();
+        }
+
+        #endregion Constructors
+
+        public bool AreClientSettingsEqual(ITransferProfile transferProfile)
+        {
+            return LeftFileManagerSettings.Equals(transferProfile.LeftFileManagerSettings) &&
+                RightFileManagerSettings.Equals(transferProfile.RightFileManagerSettings);
+        }
+
+        public virtual object Clone()
+        {
+            var clonedLeftClientSettings = LeftFileManagerSettings.Clone();
+            var clonedRightClientSettings = RightFileManagerSettings.Clone();
+            return new QuickConnectProfile(Name, clonedLeftClientSettings, clonedRightClientSettings);
+        }
+
+        public ConnectionType GetConnectionType()
+        {
+            if (LeftFileManagerSettings is LocalClientSettings)
+            {
+                if (RightFileManagerSettings is LocalClientSettings)
+                {
+                    return ConnectionType.PcToPc;
+                }
+
+                if (RightFileManagerSettings is MobileClientSettings)
+                {
+                    return ConnectionType.PcToMobile;
+                }
+
+                if (RightFileManagerSettings is RemotePcClientSettings)
+                {
+                    return ConnectionType.PcToRemotePc;
+                }
+
+                return ConnectionType.PcToFtp;
+            }
+
+            if (LeftFileManagerSettings is MobileClientSettings)
+            {
+                if (RightFileManagerSettings is LocalClientSettings)
+                {
+                    return ConnectionType.MobileToPc;
+                }
+
+                if (RightFileManagerSettings is MobileClientSettings)
+                {
+                    return ConnectionType.MobileToMobile;
+                }
+
+                if (RightFileManagerSettings is RemotePcClientSettings)
+                {
+                    return ConnectionType.MobileToRemotePc;
+                }
+
+                return ConnectionType.MobileToFtp;
+            }
+
+            if (LeftFileManagerSettings is RemotePcClientSettings)
+            {
+                if (RightFileManagerSettings is LocalClientSettings)
+                {
+                    return ConnectionType.RemotePcToPc;
+                }
+
+                if (RightFileManagerSettings is MobileClientSettings)
+                {
+                    return ConnectionType.RemotePcToMobile;
+                }
+
+                if (RightFileManagerSettings is RemotePcClientSettings)
+                {
+                    return ConnectionType.RemotePcToRemotePc;
+                }
+
+                return ConnectionType.RemotePcToFtp;
+            }
+
+            if (RightFileManagerSettings is LocalClientSettings)
+            {
+                return ConnectionType.FtpToPc;
+            }
+
+            if (RightFileManagerSettings is MobileClientSettings)
+            {
+                return ConnectionType.FtpToMobile;
+            }
+
+            if (RightFileManagerSettings is RemotePcClientSettings)
+            {
+                return ConnectionType.FtpToRemotePc;
+            }
+
+            return ConnectionType.FtpToFtp;
+        }
+    }
+}
