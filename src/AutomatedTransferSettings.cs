@@ -72,26 +72,6 @@ namespace TransferProfiles {
 
     #endregion // Interface
 
-    #region Public Enumerations
-
-    /// <summary>
-    /// The transfer rules.
-    /// </summary>
-    public enum TransferRule {
-        /// <summary>
-        /// Transfer Files from Left Pane to Right Pane
-        /// </summary>
-        TransferLeftToRight = 0,
-
-        /// <summary>
-        /// Transfer Files from Right Pane to Left Pane
-        /// </summary>
-        TransferRightToLeft
-    }
-
-    // enum
-    #endregion Public Enumerations
-
     /// <summary>
     /// Models the transfer rule, actions to execute after transfer, whether to delete unique files from left or right directory, and more.
     /// </summary>
@@ -203,7 +183,7 @@ namespace TransferProfiles {
         /// </summary>
         public void SetDefaults() {
             this.TransferRule = TransferRule.TransferLeftToRight;
-            this.ActionAfterTransferFromLeft = this.ActionAfterTransferFromRight = ActionAfterTransfer.NoAction;
+            this.ActionAfterTransferFromLeft = this.ActionAfterTransferFromRight = ActionAfterTransfer.None;
             this.LeftMoveLocation = this.RightMoveLocation = string.Empty;
             this.IsToDeleteUniqueFilesFromLeft = this.IsToDeleteUniqueFilesFromRight = this.IsToRenameFileAfterTransfer = false;
         }

@@ -19,7 +19,7 @@ namespace TransferProfiles.BeforeAfterTransferActions {
         /// <value>
         ///     The program full path.
         /// </value>
-        string ProgramFullPath { get; }
+        string ProgramFullPath { get; set; }
 
         /// <summary>
         ///     Gets the parameter.
@@ -27,7 +27,7 @@ namespace TransferProfiles.BeforeAfterTransferActions {
         /// <value>
         ///     The parameter.
         /// </value>
-        string Parameter { get; }
+        string Parameter { get; set; }
 
         /// <summary>
         ///     Gets the start program in path.
@@ -35,7 +35,7 @@ namespace TransferProfiles.BeforeAfterTransferActions {
         /// <value>
         ///     The start program in path.
         /// </value>
-        string StartProgramInPath { get; }
+        string StartProgramInPath { get; set; }
 
         /// <summary>
         ///     Gets the window style for the program to run in.
@@ -43,7 +43,7 @@ namespace TransferProfiles.BeforeAfterTransferActions {
         /// <value>
         ///     The program window style.
         /// </value>
-        ProcessWindowStyle ProgramWindowStyle { get; }
+        ProcessWindowStyle ProgramWindowStyle { get; set; }
 
         /// <summary>
         ///     Gets a value indicating whether this program after this launch will be launched again or will not be launched again.
@@ -51,7 +51,7 @@ namespace TransferProfiles.BeforeAfterTransferActions {
         /// <value>
         ///     <c>true</c> if this program after this launch will be launched again or will not be launched again; otherwise, <c>false</c>.
         /// </value>
-        bool DoNotLaunchAgain { get; }
+        bool DoNotLaunchAgain { get; set; }
 
         #endregion // Public Properties
     } // interface

@@ -54,25 +54,6 @@ namespace TransferProfiles
         AutomatedTransferLastRunStatus LastRunStatus { get; set; }
     }
 
-    public interface IAutomatedTransferSettings : ISettings, ICloneable, IEquatable<ISettings>
-    {
-        TransferRule TransferRule { get; set; }
-
-        ActionAfterTransfer ActionAfterTransferFromLeft { get; set; }
-
-        ActionAfterTransfer ActionAfterTransferFromRight { get; set; }
-
-        string LeftMoveLocation { get; set; }
-
-        string RightMoveLocation { get; set; }
-
-        bool IsToDeleteUniqueFilesFromLeft { get; set; }
-
-        bool IsToDeleteUniqueFilesFromRight { get; set; }
-
-        bool IsToRenameFileAfterTransfer { get; set; }
-    }
-
     public interface IEmailSettings : ISettings, ICloneable, IEquatable<ISettings>
     {
         string From { get; }

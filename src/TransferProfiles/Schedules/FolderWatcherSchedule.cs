@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using AutomationResourceHelpers;
-using SchedulerHelpers;
 
 namespace TransferProfiles.Schedules
 {
