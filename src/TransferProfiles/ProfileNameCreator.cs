@@ -2,6 +2,7 @@ using FtpTransferCore.ClientSettings;
 using System;
 using System.Globalization;
 using System.Runtime.CompilerServices;
+using TransferProfiles.StringResources;
 
 namespace TransferProfiles
 {

@@ -120,19 +120,24 @@ namespace TransferProfiles
 
         public ConnectionType GetConnectionType()
         {
-            if (LeftFileManagerSettings is LocalClientSettings)
+            return GetConnectionType(LeftFileManagerSettings, RightFileManagerSettings);
+        }
+
+        internal static ConnectionType GetConnectionType(IClientSettings leftClientSettings, IClientSettings rightClientSettings)
+        {
+            if (leftClientSettings is LocalClientSettings)
             {
-                if (RightFileManagerSettings is LocalClientSettings)
+                if (rightClientSettings is LocalClientSettings)
                 {
                     return ConnectionType.PcToPc;
                 }
 
-                if (RightFileManagerSettings is MobileClientSettings)
+                if (rightClientSettings is MobileClientSettings)
                 {
                     return ConnectionType.PcToMobile;
                 }
 
-                if (RightFileManagerSettings is RemotePcClientSettings)
+                if (rightClientSettings is RemotePcClientSettings)
                 {
                     return ConnectionType.PcToRemotePc;
                 }
@@ -140,19 +145,19 @@ namespace TransferProfiles
                 return ConnectionType.PcToFtp;
             }
 
-            if (LeftFileManagerSettings is MobileClientSettings)
+            if (leftClientSettings is MobileClientSettings)
             {
-                if (RightFileManagerSettings is LocalClientSettings)
+                if (rightClientSettings is LocalClientSettings)
                 {
                     return ConnectionType.MobileToPc;
                 }
 
-                if (RightFileManagerSettings is MobileClientSettings)
+                if (rightClientSettings is MobileClientSettings)
                 {
                     return ConnectionType.MobileToMobile;
                 }
 
-                if (RightFileManagerSettings is RemotePcClientSettings)
+                if (rightClientSettings is RemotePcClientSettings)
                 {
                     return ConnectionType.MobileToRemotePc;
                 }
@@ -160,19 +165,19 @@ namespace TransferProfiles
                 return ConnectionType.MobileToFtp;
             }
 
-            if (LeftFileManagerSettings is RemotePcClientSettings)
+            if (leftClientSettings is RemotePcClientSettings)
             {
-                if (RightFileManagerSettings is LocalClientSettings)
+                if (rightClientSettings is LocalClientSettings)
                 {
                     return ConnectionType.RemotePcToPc;
                 }
 
-                if (RightFileManagerSettings is MobileClientSettings)
+                if (rightClientSettings is MobileClientSettings)
                 {
                     return ConnectionType.RemotePcToMobile;
                 }
 
-                if (RightFileManagerSettings is RemotePcClientSettings)
+                if (rightClientSettings is RemotePcClientSettings)
                 {
                     return ConnectionType.RemotePcToRemotePc;
                 }
@@ -180,17 +185,17 @@ namespace TransferProfiles
                 return ConnectionType.RemotePcToFtp;
             }
 
-            if (RightFileManagerSettings is LocalClientSettings)
+            if (rightClientSettings is LocalClientSettings)
             {
                 return ConnectionType.FtpToPc;
             }
 
-            if (RightFileManagerSettings is MobileClientSettings)
+            if (rightClientSettings is MobileClientSettings)
             {
                 return ConnectionType.FtpToMobile;
             }
 
-            if (RightFileManagerSettings is RemotePcClientSettings)
+            if (rightClientSettings is RemotePcClientSettings)
             {
                 return ConnectionType.FtpToRemotePc;
             }

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.Serialization;
 using Scheduler;
+using TransferProfiles.Properties;
 
 namespace TransferProfiles.Schedules
 {

@@ -93,6 +93,15 @@ namespace TransferProfiles.StringResources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to {0} to {1}.
+        /// </summary>
+        public static string DefaultProfileNameFormat {
+            get {
+                return ResourceManager.GetString("DefaultProfileNameFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Disabled.
         /// </summary>
         public static string Disabled {
@@ -156,6 +165,33 @@ namespace TransferProfiles.StringResources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to {0} ({1}).
+        /// </summary>
+        public static string FtpClientNameFormat {
+            get {
+                return ResourceManager.GetString("FtpClientNameFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Local PC.
+        /// </summary>
+        public static string LocalView {
+            get {
+                return ResourceManager.GetString("LocalView", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mobile ({0}).
+        /// </summary>
+        public static string MobileViewFormat {
+            get {
+                return ResourceManager.GetString("MobileViewFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to MonitoringSkipped.
         /// </summary>
         public static string MonitoringSkippedStatusMsg {
@@ -197,6 +233,15 @@ namespace TransferProfiles.StringResources {
         public static string OnLaunch {
             get {
                 return ResourceManager.GetString("OnLaunch", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Remote PC ({0}).
+        /// </summary>
+        public static string RemotePcViewFormat {
+            get {
+                return ResourceManager.GetString("RemotePcViewFormat", resourceCulture);
             }
         }
         
