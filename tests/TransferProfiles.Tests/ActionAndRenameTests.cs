@@ -43,7 +43,6 @@ namespace TransferProfiles.Tests
         {
             var program = Program("--done", "/tmp");
             program.ProgramWindowStyle = ProcessWindowStyle.Hidden;
-            program.DoNotLaunchAgain = false;
             var action = new ActionToPerform(Phase.After, program);
 
             var loaded = RoundTrip(action);
