@@ -187,17 +187,6 @@ namespace TransferProfiles.Tests
         }
 
         [Fact]
-        public void FolderWatcherScheduleExpiresOnlyWhenItsExpireDateIsEnabled()
-        {
-            var schedule = new FolderWatcherSchedule { ExpireDate = DateTime.Now.AddDays(-1) };
-            Assert.False(schedule.IsExpired);
-            schedule.EnableExpireDate = true;
-            Assert.True(schedule.IsExpired);
-            schedule.ExpireDate = DateTime.Now.AddDays(1);
-            Assert.False(schedule.IsExpired);
-        }
-
-        [Fact]
         public void FolderWatcherScheduleTellsWhichPropertyChanged()
         {
             var schedule = new FolderWatcherSchedule();
@@ -231,14 +220,16 @@ namespace TransferProfiles.Tests
         }
 
         [Fact]
-        public void StartupScheduleExpiresOnlyWhenItsExpireDateIsEnabled()
+        public void SchedulesExpireOnlyWhenTheirExpireDateIsEnabled()
         {
-            var schedule = new ApplicationStartupSchedule { ExpireDate = DateTime.Now.AddDays(-1) };
-            Assert.False(schedule.IsExpired);
-            schedule.EnableExpireDate = true;
-            Assert.True(schedule.IsExpired);
-            schedule.ExpireDate = DateTime.Now.AddDays(1);
-            Assert.False(schedule.IsExpired);
+            var past = DateTime.Now.AddDays(-1);
+            var future = DateTime.Now.AddDays(1);
+            Assert.False(new FolderWatcherSchedule { ExpireDate = past }.IsExpired);
+            Assert.True(new FolderWatcherSchedule { ExpireDate = past, EnableExpireDate = true }.IsExpired);
+            Assert.False(new FolderWatcherSchedule { ExpireDate = future, EnableExpireDate = true }.IsExpired);
+            Assert.False(new ApplicationStartupSchedule { ExpireDate = past }.IsExpired);
+            Assert.True(new ApplicationStartupSchedule { ExpireDate = past, EnableExpireDate = true }.IsExpired);
+            Assert.False(new ApplicationStartupSchedule { ExpireDate = future, EnableExpireDate = true }.IsExpired);
         }
     }
 }
