@@ -101,7 +101,6 @@ namespace TransferProfiles.Tests
             Changes[setting](clone);
 
             Assert.False(clone.AreClientSettingsEqual(profile));
-            Assert.False(profile.AreClientSettingsEqual(new QuickConnectProfile("q", Client("Pc"), Client("Ftp"))));
         }
 
         [Fact]
@@ -126,6 +125,7 @@ namespace TransferProfiles.Tests
             Assert.True(clone.RenameFileSettings[0].Equals(profile.RenameFileSettings[0]));
             // The lists of actions and rename rules are compared by reference, so such a clone is not equal.
             Assert.False(clone.AreClientSettingsEqual(profile));
+            Assert.False(profile.AreClientSettingsEqual(new QuickConnectProfile("q", Client("Pc"), Client("Ftp"))));
         }
 
         [Fact]
