@@ -37,9 +37,7 @@ public static class Program
         profile.AddActionToPerform(new ActionToPerform(Phase.After, new RunProgramSettings { ProgramFullPath = "/usr/bin/notify.sh", Parameter = "--done" }));
         profile.RenameFileSettings.Add(new RenameFileSettings { RenameRule = RenameRule.AppendText, RenameRuleSettings = new AppendTextSettings { AppendText = "_sent" } });
 
-        Console.WriteLine("Profile: {0}", profile.Name);
-        Console.WriteLine("Connection: {0}", profile.GetConnectionType());
-        Console.WriteLine("Action: {0}, {1}", profile.ActionsToPerform[0].GetActionPhase(), profile.ActionsToPerform[0].GetActionDetails());
+        Print(profile);
 
         var formatter = new BinaryFormatter();
         using (var stream = File.Create(args[0]))
@@ -54,13 +52,18 @@ public static class Program
         }
 
         Console.WriteLine("Saved to {0} and loaded back:", args[0]);
-        Console.WriteLine("Profile: {0}", loaded.Name);
-        Console.WriteLine("Connection: {0}", loaded.GetConnectionType());
-        Console.WriteLine("Schedule: {0} watching {1}", loaded.Schedules[0].Name, ((FolderWatcherSchedule)loaded.Schedules[0]).FolderToWatch);
-        Console.WriteLine("Action: {0}, {1}", loaded.ActionsToPerform[0].GetActionPhase(), loaded.ActionsToPerform[0].GetActionDetails());
-        Console.WriteLine("Rename rule: {0} \"{1}\"", loaded.RenameFileSettings[0].RenameRule, ((IAppendTextSettings)loaded.RenameFileSettings[0].RenameRuleSettings).AppendText);
+        Print(loaded);
         // False while the profile holds actions or rename rules: AreClientSettingsEqual compares those lists by reference.
         Console.WriteLine("Client settings equal to the original's: {0}", loaded.AreClientSettingsEqual(profile));
         return 0;
+    }
+
+    private static void Print(AutomatedTransferProfile profile)
+    {
+        Console.WriteLine("Profile: {0}", profile.Name);
+        Console.WriteLine("Connection: {0}", profile.GetConnectionType());
+        Console.WriteLine("Schedule: {0} watching {1}", profile.Schedules[0].Name, ((FolderWatcherSchedule)profile.Schedules[0]).FolderToWatch);
+        Console.WriteLine("Action: {0}, {1}", profile.ActionsToPerform[0].GetActionPhase(), profile.ActionsToPerform[0].GetActionDetails());
+        Console.WriteLine("Rename rule: {0} \"{1}\"", profile.RenameFileSettings[0].RenameRule, ((IAppendTextSettings)profile.RenameFileSettings[0].RenameRuleSettings).AppendText);
     }
 }
