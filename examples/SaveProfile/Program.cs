@@ -53,7 +53,6 @@ public static class Program
 
         Console.WriteLine("Saved to {0} and loaded back:", args[0]);
         Print(loaded);
-        // False while the profile holds actions or rename rules: AreClientSettingsEqual compares those lists by reference.
         Console.WriteLine("Client settings equal to the original's: {0}", loaded.AreClientSettingsEqual(profile));
         return 0;
     }

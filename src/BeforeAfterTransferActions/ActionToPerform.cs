@@ -268,6 +268,7 @@ namespace TransferProfiles.BeforeAfterTransferActions {
         /// </returns>
         public object Clone() {
             return new ActionToPerform {
+                Guid = this.Guid,
                 Action = this.Action,
                 Phase = this.Phase,
                 RunProgramSettings = this.RunProgramSettings
@@ -344,7 +345,7 @@ namespace TransferProfiles.BeforeAfterTransferActions {
             }
 
             return this.Guid == other.Guid && this.Action == other.Action && this.Phase == other.Phase &&
-                   this.RunProgramSettings == other.RunProgramSettings;
+                   (this.RunProgramSettings == null ? other.RunProgramSettings == null : this.RunProgramSettings.Equals(other.RunProgramSettings));
         } // method
 
         /// <summary>

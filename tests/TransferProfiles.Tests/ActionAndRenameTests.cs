@@ -51,21 +51,23 @@ namespace TransferProfiles.Tests
             Assert.Equal(Action.RunProgram, loaded.Action);
             Assert.Equal(Phase.After, loaded.Phase);
             Assert.True(program.Equals(loaded.RunProgramSettings));
+            Assert.True(action.Equals((ISettings)loaded));
             Assert.False(program.Equals(new RunProgramSettings()));
             Assert.Equal("Select a script file (*.ps1, *.vbs) or an executable file (*.exe)", new RunProgramSettings().ProgramFullPath);
         }
 
         [Fact]
-        public void ActionCloneGetsANewGuid()
+        public void ActionCloneKeepsItsGuidAndEqualsItsSource()
         {
             var action = new ActionToPerform(Phase.Before, Program("", ""));
 
             var clone = (IActionToPerform)action.Clone();
 
-            Assert.NotEqual(action.Guid, clone.Guid);
+            Assert.Equal(action.Guid, clone.Guid);
             Assert.Equal(action.Action, clone.Action);
             Assert.Equal(action.Phase, clone.Phase);
-            Assert.False(action.Equals(clone));
+            Assert.True(action.Equals(clone));
+            Assert.False(action.Equals(new ActionToPerform(Phase.Before, Program("", ""))));
         }
 
         public static IEnumerable<object[]> RenameRules()

@@ -120,10 +120,10 @@ namespace TransferProfiles.Tests
             Assert.Equal(clone.ProfileGuid, schedule.ProfileGuid);
             var action = Assert.Single(clone.ActionsToPerform);
             Assert.Equal(Action.TurnOffComputer, action.Action);
-            Assert.NotEqual(profile.ActionsToPerform[0].Guid, action.Guid);
+            Assert.NotSame(profile.ActionsToPerform[0], action);
             Assert.NotSame(profile.RenameFileSettings[0], clone.RenameFileSettings[0]);
-            Assert.True(clone.RenameFileSettings[0].Equals(profile.RenameFileSettings[0]));
-            // The lists of actions and rename rules are compared by reference, so such a clone is not equal.
+            Assert.True(clone.AreClientSettingsEqual(profile));
+            ((RenameFileSettings)clone.RenameFileSettings[0]).RenameRuleSettings = new PrependTextSettings { PrependText = "y_" };
             Assert.False(clone.AreClientSettingsEqual(profile));
             Assert.False(profile.AreClientSettingsEqual(new QuickConnectProfile("q", Client("Pc"), Client("Ftp"))));
         }
@@ -205,6 +205,7 @@ namespace TransferProfiles.Tests
             Assert.Equal(profile.ActionsToPerform[0].Guid, loaded.ActionsToPerform[0].Guid);
             Assert.Equal("/usr/bin/prepare", loaded.ActionsToPerform[0].RunProgramSettings.ProgramFullPath);
             Assert.True(loaded.RenameFileSettings[0].Equals(profile.RenameFileSettings[0]));
+            Assert.True(loaded.AreClientSettingsEqual(profile));
             Assert.Equal(TransferReportLocation.FtpAccount, Assert.Single(loaded.TransferReports).LocationNew);
         }
     }

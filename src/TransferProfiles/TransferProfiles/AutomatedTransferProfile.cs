@@ -90,8 +90,8 @@ namespace TransferProfiles
                    && LeftDeleteOptionSettings.Equals(profile.LeftDeleteOptionSettings)
                    && RightDeleteOptionSettings.Equals(profile.RightDeleteOptionSettings)
                    && FilterCollection.Equals(profile.FilterCollection)
-                   && ActionsToPerform.SequenceEqual(profile.ActionsToPerform)
-                   && RenameFileSettings.SequenceEqual(profile.RenameFileSettings);
+                   && ActionsToPerform.SequenceEqual<ISettings>(profile.ActionsToPerform)
+                   && RenameFileSettings.SequenceEqual<ISettings>(profile.RenameFileSettings);
         }
 
         public ConnectionType GetConnectionType()
