@@ -181,6 +181,7 @@ namespace TransferProfiles.Tests
         [InlineData("FtpProtocol", false)]
         [InlineData("EmailCase", true)]
         [InlineData("EmailPort", false)]
+        [InlineData("EmailPasswordCase", false)]
         [InlineData("IsToSendReportAsEmail", false)]
         public void NewReportSettingsCloneComparesEveryLocation(string change, bool equal)
         {
@@ -188,6 +189,7 @@ namespace TransferProfiles.Tests
             settings.LocalSettings.LocalPath = "/Reports";
             settings.FtpConnectionSettingsEx.FtpPath = "/Upload";
             ((EmailSettings)settings.EmailSettings).To = "ops@example.org";
+            ((EmailSettings)settings.EmailSettings).MailServerPassword = "secret";
             var other = (TransferReportSettingsNew)settings.Clone();
             var email = (EmailSettings)other.EmailSettings;
 
@@ -200,6 +202,7 @@ namespace TransferProfiles.Tests
                 case "FtpProtocol": ((FtpConnectionSettings)other.FtpConnectionSettingsEx.FtpConnectionSettings).Protocol = FtpProtocol.Sftp; break;
                 case "EmailCase": email.To = "OPS@example.org"; break;
                 case "EmailPort": email.MailServerPort = 587; break;
+                case "EmailPasswordCase": email.MailServerPassword = "Secret"; break;
                 default: other.IsToSendReportAsEmail = true; break;
             }
 

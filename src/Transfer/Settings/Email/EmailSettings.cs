@@ -72,7 +72,7 @@ namespace TransferProfiles
                 && string.Equals(Subject, other.Subject, StringComparison.InvariantCultureIgnoreCase)
                 && string.Equals(OutgoingMailServer, other.OutgoingMailServer, StringComparison.InvariantCultureIgnoreCase)
                 && string.Equals(MailServerUsername, other.MailServerUsername, StringComparison.InvariantCultureIgnoreCase)
-                && string.Equals(MailServerPassword, other.MailServerPassword, StringComparison.InvariantCultureIgnoreCase)
+                && string.Equals(MailServerPassword, other.MailServerPassword, StringComparison.Ordinal)
                 && ConnectionType == other.ConnectionType
                 && MailServerPort == other.MailServerPort
                 && IsAuthenticationRequired == other.IsAuthenticationRequired;
