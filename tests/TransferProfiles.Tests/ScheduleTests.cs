@@ -144,6 +144,18 @@ namespace TransferProfiles.Tests
         }
 
         [Fact]
+        public void TaskScheduleCloneKeepsItsRunSettings()
+        {
+            var schedule = NewTaskSchedule();
+            schedule.RunLevel = TaskRunLevel.Highest;
+            schedule.WakeComputerToRun = true;
+            schedule.RunIfComputerIsOnACPower = true;
+            schedule.Description = "Nightly backup";
+
+            Assert.True(schedule.AreCriticalSettingsEqual((WindowsTaskSchedule)schedule.Clone()));
+        }
+
+        [Fact]
         public void TaskScheduleEnabledFollowsAutomatedTransferAndNamesComeFromResources()
         {
             var schedule = new WindowsTaskSchedule();

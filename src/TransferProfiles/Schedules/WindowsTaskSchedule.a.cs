@@ -330,6 +330,10 @@ namespace TransferProfiles.Schedules
             var clone = new WindowsTaskSchedule
                             {
                                 Name = Name,
+                                Description = Description,
+                                RunLevel = RunLevel,
+                                WakeComputerToRun = WakeComputerToRun,
+                                RunIfComputerIsOnACPower = RunIfComputerIsOnACPower,
                                 UserName = UserName,
                                 Password = Password,
                                 RunEvenIfNotLoggedOn = RunEvenIfNotLoggedOn,
