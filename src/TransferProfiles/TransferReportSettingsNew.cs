@@ -97,18 +97,31 @@ namespace TransferProfiles
 				throw new ArgumentNullException("serializationInfo");
 			}
 
-			IsToSaveReportOnTransferCompleted = (bool)serializationInfo.GetValue("IsToSaveReportOnTransferCompleted", typeof(bool));
-			IsToSaveReportWhenNoFilesToTransfer = (bool)serializationInfo.GetValue("IsToSaveReportWhenNoFilesToTransfer", typeof(bool));
-			SaveReportAction = (SaveReportAction)serializationInfo.GetValue("SaveReportAction", typeof(SaveReportAction));
-			IsToSaveReportWhenTransferFailedToStart = (bool)serializationInfo.GetValue("IsToSaveReportWhenTransferFailedToStart", typeof(bool));
-			IsToSaveReportWhenTransferManuallyStopped = (bool)serializationInfo.GetValue("IsToSaveReportWhenTransferManuallyStopped", typeof(bool));
-			IsToSaveReportOnPcLocaton = (bool)serializationInfo.GetValue("IsToSaveReportOnPcLocaton", typeof(bool));
-			IsToUploadReportOnFtpServer = (bool)serializationInfo.GetValue("IsToUploadReportOnFtpServer", typeof(bool));
-			IsToSendReportAsEmail = (bool)serializationInfo.GetValue("IsToSendReportAsEmail", typeof(bool));
+			IsToSaveReportOnTransferCompleted = GetValue(serializationInfo, "IsToSaveReportOnTransferCompleted", IsToSaveReportOnTransferCompleted);
+			IsToSaveReportWhenNoFilesToTransfer = GetValue(serializationInfo, "IsToSaveReportWhenNoFilesToTransfer", IsToSaveReportWhenNoFilesToTransfer);
+			SaveReportAction = GetValue(serializationInfo, "SaveReportAction", SaveReportAction);
+			IsToSaveReportWhenTransferFailedToStart = GetValue(serializationInfo, "IsToSaveReportWhenTransferFailedToStart", IsToSaveReportWhenTransferFailedToStart);
+			IsToSaveReportWhenTransferManuallyStopped = GetValue(serializationInfo, "IsToSaveReportWhenTransferManuallyStopped", IsToSaveReportWhenTransferManuallyStopped);
+			IsToSaveReportOnPcLocaton = GetValue(serializationInfo, "IsToSaveReportOnPcLocaton", IsToSaveReportOnPcLocaton);
+			IsToUploadReportOnFtpServer = GetValue(serializationInfo, "IsToUploadReportOnFtpServer", IsToUploadReportOnFtpServer);
+			IsToSendReportAsEmail = GetValue(serializationInfo, "IsToSendReportAsEmail", IsToSendReportAsEmail);
 
-			LocalSettings = (ILocalSettings)serializationInfo.GetValue("LocalSettings", typeof(ILocalSettings));
-			FtpConnectionSettingsEx = (IFtpConnectionSettingsEx)serializationInfo.GetValue("FtpConnectionSettingsEx", typeof(IFtpConnectionSettingsEx));
-			EmailSettings = (IEmailSettings)serializationInfo.GetValue("EmailSettings", typeof(IEmailSettings));
+			LocalSettings = GetValue(serializationInfo, "LocalSettings", LocalSettings);
+			FtpConnectionSettingsEx = GetValue(serializationInfo, "FtpConnectionSettingsEx", FtpConnectionSettingsEx);
+			EmailSettings = GetValue(serializationInfo, "EmailSettings", EmailSettings);
+		}
+
+		// Returns the given default value where the field is missing from the settings file.
+		private static T GetValue<T>(SerializationInfo serializationInfo, string name, T defaultValue)
+		{
+			try
+			{
+				return (T)serializationInfo.GetValue(name, typeof(T));
+			}
+			catch (SerializationException)
+			{
+				return defaultValue;
+			}
 		}
 
 		public void GetObjectData(SerializationInfo info, StreamingContext context)

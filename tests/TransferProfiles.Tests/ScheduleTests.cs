@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Runtime.Serialization;
 using Scheduler;
 using TransferProfiles.Schedules;
 using Xunit;
@@ -57,37 +56,10 @@ namespace TransferProfiles.Tests
             Assert.Single(loaded.Triggers);
         }
 
-        /// <summary>
-        /// Writes a task schedule as an older version did: without the fields that it now reads with TryGetValue.
-        /// </summary>
-        private sealed class WithoutOptionalFields : ISerializationSurrogate
-        {
-            public void GetObjectData(object obj, SerializationInfo info, StreamingContext context)
-            {
-                var full = new SerializationInfo(obj.GetType(), new FormatterConverter());
-                ((ISerializable)obj).GetObjectData(full, context);
-                foreach (var entry in full)
-                {
-                    if (entry.Name != "LastRunStatusEnum" && entry.Name != "ScheduleType")
-                    {
-                        info.AddValue(entry.Name, entry.Value, entry.ObjectType);
-                    }
-                }
-            }
-
-            public object SetObjectData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
-            {
-                throw new NotSupportedException();
-            }
-        }
-
         [Fact]
         public void TaskScheduleLoadsAStreamWithoutItsOptionalFields()
         {
-            var selector = new SurrogateSelector();
-            selector.AddSurrogate(typeof(WindowsTaskSchedule), new StreamingContext(StreamingContextStates.All), new WithoutOptionalFields());
-
-            var loaded = RoundTrip(NewTaskSchedule(), selector);
+            var loaded = LoadAsSavedByAnOlderVersion(NewTaskSchedule(), new Dictionary<string, object>(), "LastRunStatusEnum", "ScheduleType");
 
             Assert.Equal(LastRunStatus.None, loaded.LastRunStatusEnum);
             Assert.Equal(ScheduleType.None, loaded.ScheduleType);

@@ -226,5 +226,19 @@ namespace TransferProfiles.Tests
             Assert.False(new TransferReportSettingsNew().Equals((ISettings)loaded));
             Assert.Equal("mail.example.org", loaded.EmailSettings.OutgoingMailServer);
         }
+
+        [Fact]
+        public void NewReportSettingsLoadAFileWithoutSomeOfTheirFields()
+        {
+            var settings = new TransferReportSettingsNew { IsToSendReportAsEmail = true, IsToSaveReportOnPcLocaton = false };
+            settings.LocalSettings.LocalPath = "/Reports";
+
+            var loaded = LoadAsSavedByAnOlderVersion(settings, new Dictionary<string, object>(), "IsToSendReportAsEmail", "EmailSettings");
+
+            Assert.False(loaded.IsToSendReportAsEmail);
+            Assert.True(loaded.EmailSettings.Equals(new EmailSettings()));
+            Assert.False(loaded.IsToSaveReportOnPcLocaton);
+            Assert.Equal("/Reports", loaded.LocalSettings.LocalPath);
+        }
     }
 }

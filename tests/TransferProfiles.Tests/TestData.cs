@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using FtpTransferCore.ClientSettings;
@@ -42,6 +45,50 @@ namespace TransferProfiles.Tests
                 new BinaryFormatter { SurrogateSelector = selector }.Serialize(stream, value);
                 stream.Position = 0;
                 return (T)new BinaryFormatter().Deserialize(stream);
+            }
+        }
+
+        /// <summary>
+        /// Saves a value as an older version did, without the fields left out and with the old forms of the fields replaced, and loads it back.
+        /// </summary>
+        public static T LoadAsSavedByAnOlderVersion<T>(T value, IDictionary<string, object> replaced, params string[] leftOut)
+        {
+            var selector = new SurrogateSelector();
+            selector.AddSurrogate(typeof(T), new StreamingContext(StreamingContextStates.All), new OlderVersion(replaced, leftOut));
+            return RoundTrip(value, selector);
+        }
+
+        private sealed class OlderVersion : ISerializationSurrogate
+        {
+            private readonly IDictionary<string, object> _replaced;
+            private readonly string[] _leftOut;
+
+            public OlderVersion(IDictionary<string, object> replaced, string[] leftOut)
+            {
+                _replaced = replaced;
+                _leftOut = leftOut;
+            }
+
+            public void GetObjectData(object obj, SerializationInfo info, StreamingContext context)
+            {
+                var full = new SerializationInfo(obj.GetType(), new FormatterConverter());
+                ((ISerializable)obj).GetObjectData(full, context);
+                foreach (var entry in full)
+                {
+                    if (_replaced.ContainsKey(entry.Name))
+                    {
+                        info.AddValue(entry.Name, _replaced[entry.Name]);
+                    }
+                    else if (!_leftOut.Contains(entry.Name))
+                    {
+                        info.AddValue(entry.Name, entry.Value, entry.ObjectType);
+                    }
+                }
+            }
+
+            public object SetObjectData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
+            {
+                throw new NotSupportedException();
             }
         }
     }
