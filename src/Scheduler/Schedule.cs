@@ -3,6 +3,8 @@ namespace Scheduler
     using System;
     using System.Collections.Generic;
     using System.Runtime.Serialization;
+    using System.Security.Cryptography;
+    using System.Text;
 
     /// <summary>
     /// The privileges that a task runs with.
@@ -57,7 +59,9 @@ namespace Scheduler
             WakeComputerToRun = info.GetBoolean("WakeComputerToRun");
             RunEvenIfNotLoggedOn = info.GetBoolean("RunEvenIfNotLoggedOn");
             UserName = info.GetString("UserName");
-            Password = info.GetString("Password");
+            // The password is saved encrypted for the current user; a string is a password saved before it was encrypted.
+            var password = info.GetValue("Password", typeof(object));
+            Password = password as string ?? Encoding.UTF8.GetString(ProtectedData.Unprotect((byte[])password, null, DataProtectionScope.CurrentUser));
             Triggers = (List<Trigger>)info.GetValue("Triggers", typeof(List<Trigger>));
         }
 
@@ -103,7 +107,7 @@ namespace Scheduler
             info.AddValue("WakeComputerToRun", WakeComputerToRun);
             info.AddValue("RunEvenIfNotLoggedOn", RunEvenIfNotLoggedOn);
             info.AddValue("UserName", UserName);
-            info.AddValue("Password", Password);
+            info.AddValue("Password", ProtectedData.Protect(Encoding.UTF8.GetBytes(Password), null, DataProtectionScope.CurrentUser));
             info.AddValue("Triggers", Triggers);
         }
     }

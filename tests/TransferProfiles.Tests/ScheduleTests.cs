@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Text;
 using Scheduler;
 using TransferProfiles.Schedules;
 using Xunit;
@@ -40,6 +41,7 @@ namespace TransferProfiles.Tests
 
             var loaded = RoundTrip(schedule);
 
+            Assert.DoesNotContain("secret", Encoding.UTF8.GetString(Saved(schedule)));
             Assert.Equal("task-1", loaded.Guid);
             Assert.Equal("Nightly", loaded.Name);
             Assert.Equal("secret", loaded.Password);
@@ -59,13 +61,14 @@ namespace TransferProfiles.Tests
         [Fact]
         public void TaskScheduleLoadsAStreamWithoutItsOptionalFields()
         {
-            var loaded = LoadAsSavedByAnOlderVersion(NewTaskSchedule(), new Dictionary<string, object>(), "LastRunStatusEnum", "ScheduleType");
+            var loaded = LoadAsSavedByAnOlderVersion(NewTaskSchedule(), new Dictionary<string, object> { { "Password", "secret" } }, "LastRunStatusEnum", "ScheduleType");
 
             Assert.Equal(LastRunStatus.None, loaded.LastRunStatusEnum);
             Assert.Equal(ScheduleType.None, loaded.ScheduleType);
             Assert.Null(loaded.LastRunStatus);
             Assert.Null(loaded.ScheduleTriggerType);
             Assert.Equal("profile-1", loaded.ProfileGuid);
+            Assert.Equal("secret", loaded.Password);
             Assert.Single(loaded.Triggers);
         }
 

@@ -38,12 +38,19 @@ namespace TransferProfiles.Tests
             };
         }
 
-        public static T RoundTrip<T>(T value, ISurrogateSelector selector = null)
+        public static byte[] Saved(object value, ISurrogateSelector selector = null)
         {
             using (var stream = new MemoryStream())
             {
                 new BinaryFormatter { SurrogateSelector = selector }.Serialize(stream, value);
-                stream.Position = 0;
+                return stream.ToArray();
+            }
+        }
+
+        public static T RoundTrip<T>(T value, ISurrogateSelector selector = null)
+        {
+            using (var stream = new MemoryStream(Saved(value, selector)))
+            {
                 return (T)new BinaryFormatter().Deserialize(stream);
             }
         }
