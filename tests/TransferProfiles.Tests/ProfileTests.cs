@@ -122,6 +122,7 @@ namespace TransferProfiles.Tests
             Assert.Equal(Action.TurnOffComputer, action.Action);
             Assert.NotSame(profile.ActionsToPerform[0], action);
             Assert.NotSame(profile.RenameFileSettings[0], clone.RenameFileSettings[0]);
+            Assert.True(clone.RenameFileSettings[0].Equals(profile.RenameFileSettings[0]));
             Assert.True(clone.AreClientSettingsEqual(profile));
             ((RenameFileSettings)clone.RenameFileSettings[0]).RenameRuleSettings = new PrependTextSettings { PrependText = "y_" };
             Assert.False(clone.AreClientSettingsEqual(profile));
