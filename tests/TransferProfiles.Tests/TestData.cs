@@ -7,6 +7,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 using FtpTransferCore.ClientSettings;
 using TransferProfiles.TransferFilters;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)] // Mono makes the user's ProtectedData key on first use, and two first uses at once can make two.
+
 namespace TransferProfiles.Tests
 {
     /// <summary>
