@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using FtpTransferCore.Properties;
 using SettingsContract;
@@ -12,14 +11,13 @@ namespace TransferProfiles
     {
         #region Contract: ILocalSettings
 
-        public bool IsToOverwriteReports { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
-        public string LocalPath { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
+        public bool IsToOverwriteReports { get; set; }
+        public string LocalPath { get; set; }
 
         #endregion Contract: ILocalSettings
 
         #region Contract: ISettings
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetDefaults()
         {
             IsToOverwriteReports = false;
@@ -30,7 +28,6 @@ namespace TransferProfiles
 
         #region Contract: ICloneable
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public object Clone()
         {
             return new LocalSettings
@@ -43,7 +40,6 @@ namespace TransferProfiles
 
         #region Contract: IEquatable
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Equals(ISettings other)
         {
             var theOtherSettings = other as ILocalSettings;
@@ -66,7 +62,6 @@ namespace TransferProfiles
 
         #region Contract: ISerializable
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             if (info == null)
@@ -79,7 +74,6 @@ namespace TransferProfiles
         }
         #endregion Contract: ISerializable
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override int GetHashCode()
         {
             unchecked
@@ -90,13 +84,11 @@ namespace TransferProfiles
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public LocalSettings()
         {
             SetDefaults();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private LocalSettings(SerializationInfo serializationInfo, StreamingContext streamingContext)
         {
             SetDefaults();
@@ -110,7 +102,6 @@ namespace TransferProfiles
             LocalPath = (string)serializationInfo.GetValue("LocalPath", typeof(string));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetDefaultFolderPathForReports()
         {
             return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Strings.TransferReportsFolderName);

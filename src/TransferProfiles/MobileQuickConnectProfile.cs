@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using FtpTransferCore.ClientSettings;
 
 namespace TransferProfiles
@@ -7,13 +6,11 @@ namespace TransferProfiles
     [Serializable]
     public sealed class MobileQuickConnectProfile : QuickConnectProfile
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public MobileQuickConnectProfile(string name, IClientSettings leftClientSettings, IClientSettings rightClientSettings)
             : base(name, leftClientSettings, rightClientSettings)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public override object Clone()
         {
             var cloneLeftClientSettings = LeftFileManagerSettings.Clone();

@@ -1,14 +1,12 @@
 using FtpTransferCore.ClientSettings;
 using System;
 using System.Globalization;
-using System.Runtime.CompilerServices;
 using TransferProfiles.StringResources;
 
 namespace TransferProfiles
 {
     public static class ProfileNameCreator
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string CreateDefaultProfileName(IClientSettings sourceSettings, IClientSettings destinationSettings)
         {
             if (sourceSettings == null || destinationSettings == null)
@@ -21,7 +19,6 @@ namespace TransferProfiles
             return string.Format(CultureInfo.CurrentCulture, Strings.DefaultProfileNameFormat, source, destination);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string CreateComponentName(IClientSettings clientSettings)
         {
             if (clientSettings is LocalClientSettings)
@@ -42,7 +39,6 @@ namespace TransferProfiles
             return CreateNameForFtpClient(clientSettings);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string CreateComponentNameForMobileClient(IClientSettings clientSettings)
         {
             var deviceSettings = (MobileClientSettings)clientSettings;
@@ -50,13 +46,11 @@ namespace TransferProfiles
             return string.Format(CultureInfo.CurrentCulture, Strings.MobileViewFormat, connectionSettings.ID);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string CreateComponentNameForRemotePc(IClientSettings clientSettings)
         {
             return string.Format(CultureInfo.CurrentCulture, Strings.RemotePcViewFormat, clientSettings.ClientName);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string CreateNameForFtpClient(IClientSettings clientSettings)
         {
             var ftpSettings = (FtpClientSettings)clientSettings;
@@ -65,7 +59,6 @@ namespace TransferProfiles
             return string.IsNullOrEmpty(customName) ? nameFragment : string.Format(CultureInfo.CurrentCulture, Strings.FtpClientNameFormat, nameFragment, customName);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string CreateProtocolName(IFtpClientSettings ftpClientSettings)
         {
             return ftpClientSettings.FtpConnectionSettings.Protocol.ToString().ToUpperInvariant();

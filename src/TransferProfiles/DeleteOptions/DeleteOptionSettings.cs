@@ -23,7 +23,6 @@ namespace TransferProfiles.DeleteOptions
 
         #region Public Constructors
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private DeleteOptionSettings(SerializationInfo serializationInfo, StreamingContext context)
         {
             SetDefaults();
@@ -144,7 +143,6 @@ namespace TransferProfiles.DeleteOptions
             return Equals(other as IDeleteOptionSettings);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool Equals(IDeleteOptionSettings other)
         {
             if (ReferenceEquals(null, other))

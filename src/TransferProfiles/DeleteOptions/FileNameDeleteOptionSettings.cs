@@ -20,7 +20,6 @@ namespace TransferProfiles.DeleteOptions
 
         #region Private Constructors
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private FileNameDeleteOptionSettings(SerializationInfo serializationInfo, StreamingContext context)
         {
             SetDefaults();
@@ -113,7 +112,6 @@ namespace TransferProfiles.DeleteOptions
             return Equals(other as IFileNameDeleteOptionSettings);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool Equals(IFileNameDeleteOptionSettings other)
         {
             if (ReferenceEquals(null, other))

@@ -26,7 +26,6 @@ namespace TransferProfiles.DeleteOptions
 
         #region Private Constructors
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private FileSizeDeleteOptionSettings(SerializationInfo serializationInfo, StreamingContext context)
         {
             SetDefaults();
@@ -167,7 +166,6 @@ namespace TransferProfiles.DeleteOptions
             return Equals(other as IFileSizeDeleteOptionSettings);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool Equals(IFileSizeDeleteOptionSettings other)
         {
             if (ReferenceEquals(null, other))

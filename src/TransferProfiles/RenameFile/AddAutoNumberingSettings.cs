@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using SettingsContract;
 
@@ -11,7 +10,6 @@ namespace TransferProfiles.RenameFile
         private AddTextMode m_AddAutoNumberingMode;
         private int m_AutoNumberingStartsWith;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private AddAutoNumberingSettings(SerializationInfo info, StreamingContext context)
         {
             SetDefaults();
@@ -68,7 +66,6 @@ namespace TransferProfiles.RenameFile
                 && AutoNumberingStartsWith == other.AutoNumberingStartsWith;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             if (info == null)
