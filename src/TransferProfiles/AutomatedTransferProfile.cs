@@ -125,9 +125,7 @@ namespace TransferProfiles
 
         public object Clone()
         {
-            var left = LeftFileManagerSettings.Clone();
-            var right = RightFileManagerSettings.Clone();
-            var profile = new AutomatedTransferProfile(Name, left, right)
+            var profile = new AutomatedTransferProfile(Name, LeftFileManagerSettings.Clone(), RightFileManagerSettings.Clone())
                               {
                                   FilterCollection = FilterCollection.Clone() as IFilterCollection,
                                   FileConflictResolution = FileConflictResolution,

@@ -42,7 +42,7 @@ namespace TransferProfiles
 
         public object Clone()
         {
-            var cloned = new EmailSettings
+            return new EmailSettings
             {
                 ConnectionType = ConnectionType,
                 From = From,
@@ -54,8 +54,6 @@ namespace TransferProfiles
                 MailServerPort = MailServerPort,
                 IsAuthenticationRequired = IsAuthenticationRequired
             };
-
-            return cloned;
         }
 
         public bool Equals(ISettings other)

@@ -13,10 +13,7 @@ namespace TransferProfiles
 
         public override object Clone()
         {
-            var cloneLeftClientSettings = LeftFileManagerSettings.Clone();
-            var cloneRightClientSettings = RightFileManagerSettings.Clone();
-
-            return new MobileQuickConnectProfile(Name, cloneLeftClientSettings, cloneRightClientSettings);
+            return new MobileQuickConnectProfile(Name, LeftFileManagerSettings.Clone(), RightFileManagerSettings.Clone());
         }
     }
 }

@@ -113,9 +113,7 @@ namespace TransferProfiles
 
         public virtual object Clone()
         {
-            var clonedLeftClientSettings = LeftFileManagerSettings.Clone();
-            var clonedRightClientSettings = RightFileManagerSettings.Clone();
-            return new QuickConnectProfile(Name, clonedLeftClientSettings, clonedRightClientSettings);
+            return new QuickConnectProfile(Name, LeftFileManagerSettings.Clone(), RightFileManagerSettings.Clone());
         }
 
         public ConnectionType GetConnectionType()

@@ -13,10 +13,7 @@ namespace TransferProfiles
 
         public RecordedTransferProfile()
         {
-            Guid emptyGuid = default(Guid);
-            string guidString = emptyGuid.ToString();
-
-            ProfileGuid = guidString;
+            ProfileGuid = Guid.Empty.ToString();
         }
 
         public string ProfileGuid

@@ -44,14 +44,12 @@ namespace TransferProfiles.RenameFile
 
         public object Clone()
         {
-            var settings = new ReplaceTextSettings()
+            return new ReplaceTextSettings()
             {
                 ReplaceThisText = ReplaceThisText,
                 ReplaceTextWith = ReplaceTextWith,
                 IsCaseSensitive = IsCaseSensitive
             };
-
-            return settings;
         }
 
         public bool Equals(ISettings other)

@@ -44,14 +44,12 @@ namespace TransferProfiles.RenameFile
 
         public object Clone()
         {
-            var settings = new TrimCharacterSettings()
+            return new TrimCharacterSettings()
             {
                 TrimCharacterMode = TrimCharacterMode,
                 TrimCharacterLeftCount = TrimCharacterLeftCount,
                 TrimCharacterRightCount = TrimCharacterRightCount
             };
-
-            return settings;
         }
 
         public bool Equals(ISettings other)

@@ -12,9 +12,7 @@ namespace TransferProfiles.Schedules
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var lastRunStatus = (LastRunStatus) value;
-
-            return ConvertEnumToString(lastRunStatus);
+            return ConvertEnumToString((LastRunStatus) value);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

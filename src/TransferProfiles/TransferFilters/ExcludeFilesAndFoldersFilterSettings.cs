@@ -69,7 +69,7 @@ namespace TransferProfiles.TransferFilters
         /// <returns>A copy (clone) of this settings.</returns>
         public object Clone()
         {
-            var clone = new ExcludeFilesAndFoldersFilterSettings
+            return new ExcludeFilesAndFoldersFilterSettings
                             {
                                 IsEnabled = IsEnabled,
                                 ExcludedFilesAndFoldersOnLeft = new List<string>(ExcludedFilesAndFoldersOnLeft),
@@ -79,8 +79,6 @@ namespace TransferProfiles.TransferFilters
                                 LeftHomeDir = LeftHomeDir,
                                 RightHomeDir = RightHomeDir
                             };
-
-            return clone;
         }
         #endregion
 

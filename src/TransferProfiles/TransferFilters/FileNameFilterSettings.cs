@@ -31,15 +31,13 @@ namespace TransferProfiles.TransferFilters
 
         public object Clone()
         {
-            var clone = new FileNameFilterSettings
+            return new FileNameFilterSettings
                             {
                                 IsEnabled = IsEnabled,
                                 SelectionType = SelectionType,
                                 FileNameMatchingMode = FileNameMatchingMode,
                                 MatchText = MatchText
                             };
-
-            return clone;
         }
 
         public bool Equals(ISettings other)
