@@ -98,7 +98,7 @@ namespace TransferProfiles.DeleteOptions
 
         public bool Equals(ISettings other)
         {
-            return this.Equals((IFileTypeDeleteOptionSettings)(other as FileTypeDeleteOptionSettings));
+            return this.Equals(other as FileTypeDeleteOptionSettings);
         }
 
         private bool Equals(IFileTypeDeleteOptionSettings other)

@@ -1,6 +1,7 @@
 namespace TransferProfiles.Schedules
 {
     using System;
+    using AutomationResourceHelpers;
 
     //  Schedule that launches a transfer profile on application startup.
 
@@ -44,7 +45,7 @@ namespace TransferProfiles.Schedules
 
         static string GetTaskName()
         {
-            return string.Format("{0}_{1}", Constants.ProductShortName, System.Guid.NewGuid());
+            return string.Format(AutomationResources.schedule_taskNameFormat, Constants.ProductShortName, System.Guid.NewGuid());
         }
         #endregion Constructors
 

@@ -57,7 +57,7 @@ namespace TransferProfiles.Schedules
         /// Product's long name.
         /// Under this fully qualified name schedules will be registered as tasks in Windows Scheduler.
         /// </summary>
-        public string ProductLongName => "First Spirit";
+        public string ProductLongName => Constants.ProductLongName;
 
         /// <summary>
         /// Schedule name.
@@ -224,7 +224,7 @@ namespace TransferProfiles.Schedules
         /// </returns>
         private static string GetTaskName()
         {
-            return string.Format(AutomationResources.schedule_taskNameFormat, "FSRESS", System.Guid.NewGuid());
+            return string.Format(AutomationResources.schedule_taskNameFormat, Constants.ProductShortName, System.Guid.NewGuid());
         }
 
         /// <summary>
