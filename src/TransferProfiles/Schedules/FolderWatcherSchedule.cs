@@ -263,19 +263,19 @@ namespace TransferProfiles.Schedules
         /// </returns>
         public bool AreCriticalSettingsEqual(ITransferSchedule otherSchedule)
         {
-            var s2 = otherSchedule as FolderWatcherSchedule;
-            if (ReferenceEquals(null, s2)) return false;
-            if (ReferenceEquals(this, s2)) return true;
+            var other = otherSchedule as FolderWatcherSchedule;
+            if (ReferenceEquals(null, other)) return false;
+            if (ReferenceEquals(this, other)) return true;
 
-            return string.Equals(ProfileGuid, s2.ProfileGuid)
-                   && string.Equals(ProfileName, s2.ProfileName)
-                   && IsToPerformAutomatedTransfer.Equals(s2.IsToPerformAutomatedTransfer)
-                   && string.Equals(FolderToWatch, s2.FolderToWatch)
-                   && FileSystemItemChangeTypes == s2.FileSystemItemChangeTypes
-                   && IsIncludeSubFolders.Equals(s2.IsIncludeSubFolders)
-                   && WaitMinutes == s2.WaitMinutes
-                   && ExpireDate.Equals(s2.ExpireDate)
-                   && EnableExpireDate.Equals(s2.EnableExpireDate);
+            return string.Equals(ProfileGuid, other.ProfileGuid)
+                   && string.Equals(ProfileName, other.ProfileName)
+                   && IsToPerformAutomatedTransfer.Equals(other.IsToPerformAutomatedTransfer)
+                   && string.Equals(FolderToWatch, other.FolderToWatch)
+                   && FileSystemItemChangeTypes == other.FileSystemItemChangeTypes
+                   && IsIncludeSubFolders.Equals(other.IsIncludeSubFolders)
+                   && WaitMinutes == other.WaitMinutes
+                   && ExpireDate.Equals(other.ExpireDate)
+                   && EnableExpireDate.Equals(other.EnableExpireDate);
         }
     }
 }
