@@ -154,7 +154,7 @@ namespace TransferProfiles
         {
             unchecked
             {
-                var result = FtpPath.GetHashCode();
+                var result = StringComparer.OrdinalIgnoreCase.GetHashCode(FtpPath);
                 result = (result * 397) ^ IsToOverwriteReports.GetHashCode();
                 result = (result * 397) ^ FtpConnectionSettings.GetHashCode();
                 return result;

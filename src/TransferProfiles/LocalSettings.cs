@@ -79,7 +79,7 @@ namespace TransferProfiles
             unchecked
             {
                 int hashCode = IsToOverwriteReports.GetHashCode();
-                hashCode = (hashCode * 397) ^ LocalPath.GetHashCode();
+                hashCode = (hashCode * 397) ^ StringComparer.OrdinalIgnoreCase.GetHashCode(LocalPath);
                 return hashCode;
             }
         }

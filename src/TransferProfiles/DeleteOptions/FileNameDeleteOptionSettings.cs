@@ -145,7 +145,7 @@ namespace TransferProfiles.DeleteOptions
             {
                 var hashCode = IsEnabled.GetHashCode();
                 hashCode = (hashCode * 397) ^ FileNameMatchingMode.GetHashCode();
-                hashCode = (hashCode * 397) ^ MatchText.GetHashCode();
+                hashCode = (hashCode * 397) ^ (MatchText != null ? MatchText.GetHashCode() : 0);
                 return hashCode;
             }
         }

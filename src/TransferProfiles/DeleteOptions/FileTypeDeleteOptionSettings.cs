@@ -139,7 +139,7 @@ namespace TransferProfiles.DeleteOptions
             unchecked
             {
                 var result = this.IsEnabled.GetHashCode();
-                result = (result * 397) ^ this.FileExtensionsToDelete.GetHashCode();
+                result = (result * 397) ^ this.FileExtensionsToDelete.Count;
                 return result;
             }
         }
