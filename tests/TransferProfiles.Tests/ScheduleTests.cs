@@ -61,7 +61,7 @@ namespace TransferProfiles.Tests
         [Fact]
         public void TaskScheduleLoadsAStreamWithoutItsOptionalFields()
         {
-            var loaded = LoadAsSavedByAnOlderVersion(NewTaskSchedule(), new Dictionary<string, object> { { "Password", "secret" } }, "LastRunStatusEnum", "ScheduleType");
+            var loaded = LoadAsSavedByAnOlderVersion(NewTaskSchedule(), new Dictionary<string, object> { { "Password", "secret" } }, "LastRunStatus", "LastRunStatusEnum", "ScheduleTriggerType", "ScheduleType");
 
             Assert.Equal(LastRunStatus.None, loaded.LastRunStatusEnum);
             Assert.Equal(ScheduleType.None, loaded.ScheduleType);

@@ -310,9 +310,11 @@ namespace TransferProfiles.Schedules
             info.AddValue("ProfileName", ProfileName);
             info.AddValue("ProfileGuid", ProfileGuid);
             info.AddValue("IsToPerformAutomatedTransfer", IsToPerformAutomatedTransfer);
+            info.AddValue("LastRunStatus", LastRunStatus);
             info.AddValue("LastRunStatusEnum", LastRunStatusEnum);
             info.AddValue("LastRuntime", LastRuntime);
             info.AddValue("NextRuntime", NextRuntime);
+            info.AddValue("ScheduleTriggerType", ScheduleTriggerType);
             info.AddValue("ScheduleType", ScheduleType);
             info.AddValue("Report", Report);
 
