@@ -112,8 +112,8 @@ namespace TransferProfiles.TransferFilters
                    ExcludedFilesAndFoldersOnRight.SequenceEqual(other.ExcludedFilesAndFoldersOnRight) &&
                    IsToExcludeAllLeftSubfolders == other.IsToExcludeAllLeftSubfolders &&
                    IsToExcludeAllRightSubfolders == other.IsToExcludeAllRightSubfolders &&
-                   LeftHomeDir.Equals(other.LeftHomeDir) &&
-                   RightHomeDir.Equals(other.RightHomeDir);
+                   string.Equals(LeftHomeDir, other.LeftHomeDir) &&
+                   string.Equals(RightHomeDir, other.RightHomeDir);
         }
         #endregion
 
