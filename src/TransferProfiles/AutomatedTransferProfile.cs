@@ -86,6 +86,7 @@ namespace TransferProfiles
                    && AutomatedTransferSettings.Equals(profile.AutomatedTransferSettings)
                    && FileConflictResolution.Equals(profile.FileConflictResolution)
                    && IsToSaveTransferReport.Equals(profile.IsToSaveTransferReport)
+                   && IsToTurnOffComputerAfterComplete.Equals(profile.IsToTurnOffComputerAfterComplete)
                    && TransferReportSettingsNew.Equals(profile.TransferReportSettingsNew)
                    && LeftDeleteOptionSettings.Equals(profile.LeftDeleteOptionSettings)
                    && RightDeleteOptionSettings.Equals(profile.RightDeleteOptionSettings)
@@ -131,6 +132,7 @@ namespace TransferProfiles
                                   FileConflictResolution = FileConflictResolution,
                                   AutomatedTransferSettings = AutomatedTransferSettings.Clone() as IAutomatedTransferSettings,
                                   IsToSaveTransferReport = IsToSaveTransferReport,
+                                  IsToTurnOffComputerAfterComplete = IsToTurnOffComputerAfterComplete,
                                   TransferReportSettingsNew = TransferReportSettingsNew.Clone() as ITransferReportSettingsNew,
                                   LeftDeleteOptionSettings = LeftDeleteOptionSettings.Clone() as IDeleteOptionSettings,
                                   RightDeleteOptionSettings = RightDeleteOptionSettings.Clone() as IDeleteOptionSettings
