@@ -271,7 +271,7 @@ namespace TransferProfiles.BeforeAfterTransferActions {
                 Guid = this.Guid,
                 Action = this.Action,
                 Phase = this.Phase,
-                RunProgramSettings = this.RunProgramSettings
+                RunProgramSettings = this.RunProgramSettings != null ? (IRunProgramSettings)this.RunProgramSettings.Clone() : null
             };
         } // method
 

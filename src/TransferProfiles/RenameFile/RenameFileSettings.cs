@@ -36,7 +36,7 @@ namespace TransferProfiles.RenameFile
             return new RenameFileSettings
                    {
                        RenameRule = RenameRule,
-                       RenameRuleSettings = RenameRuleSettings,
+                       RenameRuleSettings = RenameRuleSettings != null ? (IRenameRuleSettings) RenameRuleSettings.Clone() : null,
                    };
         }
 
